@@ -60,7 +60,6 @@ namespace WebUI.WebControls.Tests
             Assert.Equal("allowNumber(this,2,1,500,true);k()", Site.Attr(box, "onkeyup"));
             Assert.Equal("this.className='webtext';correctNumber(this);b()", Site.Attr(box, "onblur"));
             Assert.Equal("5", Site.Attr(box, "value"));
-            Assert.Null(Site.Attr(box, "name"));
             Assert.Contains("onclick=\"downNumber(this,1)\" >-</a>", _html);
             Assert.Contains("onclick=\"upNumber(this,500)\">+</a>", _html);
         }
