@@ -17,7 +17,12 @@ namespace WebUI.WebControls.Tests
 
         private string Head
         {
-            get { return Regex.Match(_html, "<head>.*</head>", RegexOptions.Singleline).Value; }
+            get { return HeadOf(_html); }
+        }
+
+        private static string HeadOf(string html)
+        {
+            return Regex.Match(html, "<head>.*</head>", RegexOptions.Singleline).Value;
         }
 
         [Fact]
@@ -150,7 +155,7 @@ namespace WebUI.WebControls.Tests
         [Fact]
         public void PathPrefix_APageOneFolderDownGetsDotDotBeforeEveryHeadLink()
         {
-            string head = Regex.Match(_site.Get("sub/Prefix.aspx"), "<head>.*</head>", RegexOptions.Singleline).Value;
+            string head = HeadOf(_site.Get("sub/Prefix.aspx"));
             MatchCollection links = Regex.Matches(head, "(?:href|src)=\"([^\"]*)\"");
             Assert.Equal(9, links.Count);
             foreach (Match link in links)
