@@ -58,6 +58,9 @@ namespace WebUI.WebControls
             if (!UseSubmitBehavior)
             {
                 output.AddAttribute(HtmlTextWriterAttribute.Type, "button");
+                // The onclick below is written by hand, so ask the page for __doPostBack and its
+                // hidden fields, which the base renderer would otherwise have requested.
+                Page.ClientScript.GetPostBackEventReference(this, string.Empty);
                 if (OnClientClick.Length > 0)
                 {
                     // Every occurrence of "return" is stripped. Example: OnClientClick "return

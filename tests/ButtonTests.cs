@@ -22,6 +22,10 @@ namespace WebUI.WebControls.Tests
             Assert.Equal("this.className='webbtn_over'", Site.Attr(del, "onmouseover"));
             Assert.Equal("this.className='webbtn'", Site.Attr(del, "onmouseout"));
             Assert.Equal("__doPostBack('btnPlain','')", Site.Attr(Site.Tag(html, "btnPlain"), "onclick"));
+            // Nothing else on the page asks for the post-back script, so the buttons must.
+            Assert.Matches("function __doPostBack|__doPostBack = function", html);
+            Assert.Equal("hidden", Site.Attr(Site.Tag(html, "__EVENTTARGET"), "type"));
+            Assert.Equal("hidden", Site.Attr(Site.Tag(html, "__EVENTARGUMENT"), "type"));
 
             string answer = _site.Post("Button.aspx", html, "__EVENTTARGET", "btnDel", "__EVENTARGUMENT", "");
             Assert.Contains("<span id=\"result\">clicked btnDel</span>", answer);
