@@ -11,6 +11,7 @@ using System.Text;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.ComponentModel;
+using System.Drawing.Design;
 using System.Web;
 
 namespace WebUI.WebControls
@@ -45,6 +46,7 @@ namespace WebUI.WebControls
         private static readonly object EventToolbarClick = new object();
         /// <summary>属性</summary>
         [NotifyParentProperty(true), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible), PersistenceMode(PersistenceMode.InnerProperty)]
+        [Editor(typeof(ItemCollectionEditor), typeof(UITypeEditor))]
         public ItemsCollection<ToolbarBase> Items
         {
             get
@@ -76,6 +78,12 @@ namespace WebUI.WebControls
                 return;
 
             string[] sArr = sIndex.Split(new char[] { ',' });
+            foreach (string s in sArr)
+            {
+                ToolbarItem item = Items[int.Parse(s)] as ToolbarItem;
+                if (item != null)
+                    item.Enabled = bDisplay;
+            }
         }
         #endregion
 
@@ -125,11 +133,22 @@ namespace WebUI.WebControls
              // Placeholder 0 is the item ID, 1 the icon class and 2 the text. Example: ID
              // "btnSave", Icon "ico_save" and Text "Save" give a div with id "btnSave", a b tag
              // with class "icoBtn ico_save" and a span containing "Save".
-             sb_link.Append("<div id=\"{0}\" class=\"tlbtn2\"  checkbox=\"false\" checked=\"false\">");
+             sb_link.Append("<div id=\"{0}\" class=\"tlbtn2\"  checkbox=\"false\" checked=\"false\"{3}>");
              sb_link.Append("<div class=\"btnLe\"></div><b class=\"icoBtn {1}\"></b><span class=\"btnTxt\">{2}</span>");
              sb_link.Append("<div class=\"btnRi\"></div></div>");
 
-             writer.Write(string.Format(sb_link.ToString(),item.ID,item.Icon,item.Text));
+             // Placeholder 3 is the click that posts the item ID back to the toolbar, guarded by
+             // PreClickFunc the way Button guards with OnClientClick. Disabled items get none.
+             string click = "";
+             if (item.Enabled)
+             {
+                 click = Page.ClientScript.GetPostBackEventReference(this, item.ID);
+                 if (item.PreClickFunc.Length > 0)
+                     click = "if (" + item.PreClickFunc + ")" + click;
+                 click = " onclick=\"" + HttpUtility.HtmlAttributeEncode(click) + "\"";
+             }
+
+             writer.Write(string.Format(sb_link.ToString(),item.ID,item.Icon,item.Text,click));
         }
 
         private void WriteSepartor(HtmlTextWriter writer) {
