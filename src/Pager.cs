@@ -732,13 +732,14 @@ namespace WebUI.WebControls
                 pageIndex = (btnname == "first") ? 1 : (CurrentPageIndex - 1);
                 msg = (btnname == "prev") ? PrevPageText : FirstPageText;
                 src = dealImg(btnname);
-                // In image mode a disabled button is not drawn at all, and an enabled image has no
-                // link around it.
+                // In image mode a disabled button is not drawn at all, and an enabled image is
+                // wrapped in the same link the text button gets.
                 if (ShowNavigationImage)
                 {
                     if (!isDisabled)
                     {
-                        writer.RenderBeginTag(HtmlTextWriterTag.Span);
+                        writer.AddAttribute(HtmlTextWriterAttribute.Href, GetHrefString(pageIndex));
+                        writer.RenderBeginTag(HtmlTextWriterTag.A);
                         writer.AddAttribute(HtmlTextWriterAttribute.Src, src);
                         writer.AddAttribute(HtmlTextWriterAttribute.Border, "0");
                         writer.RenderBeginTag(HtmlTextWriterTag.Img);
@@ -775,9 +776,12 @@ namespace WebUI.WebControls
                 {
                     if (!isDisabled)
                     {
+                        writer.AddAttribute(HtmlTextWriterAttribute.Href, GetHrefString(pageIndex));
+                        writer.RenderBeginTag(HtmlTextWriterTag.A);
                         writer.AddAttribute(HtmlTextWriterAttribute.Src, src);
                         writer.AddAttribute(HtmlTextWriterAttribute.Border, "0");
                         writer.RenderBeginTag(HtmlTextWriterTag.Img);
+                        writer.RenderEndTag();
                         writer.RenderEndTag();
                     }
                 }
@@ -848,7 +852,7 @@ namespace WebUI.WebControls
             writer.AddAttribute("onfocus", "this.select();");
             // Enter in the box either goes to the URL or posts back the same way the button does,
             // depending on the paging mode.
-            writer.AddAttribute("onkeydown", "if(P_InputEnter$(event,'" + UniqueID + "_input'," + CurrentPageIndex.ToString() + "," + PageCount.ToString() + "))" + "{" + ((UrlPaging) ? ("P_gotoPage(this,'" + safePageUrl + "');") : ((Page.ClientScript.GetPostBackEventReference(this, null)))) + "}}");
+            writer.AddAttribute("onkeydown", "if(P_InputEnter$(event,'" + UniqueID + "_input'," + CurrentPageIndex.ToString() + "," + PageCount.ToString() + "))" + "{" + ((UrlPaging) ? ("P_gotoPage(this,'" + safePageUrl + "');") : ((Page.ClientScript.GetPostBackEventReference(this, null)))) + "}");
             writer.RenderBeginTag(HtmlTextWriterTag.Input);
             writer.RenderEndTag();
             writer.RenderEndTag();
@@ -1082,9 +1086,17 @@ namespace WebUI.WebControls
             }
             if (PageBoxType != PageBoxType.None)
             {
+                // The jump box calls these: P_checkText accepts a whole page from 1 to pageCount,
+                // P_InputEnter$ answers Enter on such a page and stops the form's own submit, and
+                // P_gotoPage goes to pageUrl followed by the typed page.
                 if (!Page.ClientScript.IsClientScriptBlockRegistered(t, "pager_gotopage"))
                 {
-                    Page.ClientScript.RegisterClientScriptBlock(t, "pager_gotopage", "");
+                    StringBuilder sb = new StringBuilder();
+                    sb.Append("function P_checkText(id,current,pageCount){var v=document.getElementById(id).value;return /^\\d+$/.test(v)&&v>=1&&v<=pageCount;}\r\n");
+                    sb.Append("function P_InputEnter$(e,id,current,pageCount){e=e||window.event;if(e.keyCode!=13||!P_checkText(id,current,pageCount))return false;");
+                    sb.Append("if(e.preventDefault)e.preventDefault();else e.returnValue=false;return true;}\r\n");
+                    sb.Append("function P_gotoPage(box,pageUrl){location.href=pageUrl+box.value;}\r\n");
+                    Page.ClientScript.RegisterClientScriptBlock(t, "pager_gotopage", sb.ToString(), true);
                 }
             }
             base.OnPreRender(e);

@@ -958,7 +958,16 @@ namespace WebUI.WebControls
             }
             //右导航按钮
             if (CurrentPageIndex < PageCount)
+            {
                 CreateNavigationButton(writer, nextClass);
+                // Like the first-page link, the last-page link needs at least as many pages as
+                // numeric buttons.
+                if (!(PageCount < NumericButtonCount))
+                {
+                    //最后一页导航按钮
+                    CreateNavigationButton(writer, "last");
+                }
+            }
             //输出小文本框和跳转按钮
             if (PageBoxType == PageBoxType.Text)
             {

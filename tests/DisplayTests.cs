@@ -20,7 +20,7 @@ namespace WebUI.WebControls.Tests
             get { return HeadOf(_html); }
         }
 
-        private static string HeadOf(string html)
+        internal static string HeadOf(string html)
         {
             return Regex.Match(html, "<head>.*</head>", RegexOptions.Singleline).Value;
         }
