@@ -17,12 +17,7 @@ namespace WebUI.WebControls.Tests
 
         private string Head
         {
-            get { return HeadOf(_html); }
-        }
-
-        internal static string HeadOf(string html)
-        {
-            return Regex.Match(html, "<head>.*</head>", RegexOptions.Singleline).Value;
+            get { return Site.Head(_html); }
         }
 
         [Fact]
@@ -155,7 +150,7 @@ namespace WebUI.WebControls.Tests
         [Fact]
         public void PathPrefix_APageOneFolderDownGetsDotDotBeforeEveryHeadLink()
         {
-            string head = HeadOf(_site.Get("sub/Prefix.aspx"));
+            string head = Site.Head(_site.Get("sub/Prefix.aspx"));
             MatchCollection links = Regex.Matches(head, "(?:href|src)=\"([^\"]*)\"");
             Assert.Equal(9, links.Count);
             foreach (Match link in links)

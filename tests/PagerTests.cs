@@ -25,11 +25,6 @@ namespace WebUI.WebControls.Tests
             return Regex.Replace(Regex.Replace(bar, "<[a-zA-Z/][^>]*>", " "), "\\s+", " ").Trim();
         }
 
-        private static string Result(string html)
-        {
-            return Regex.Match(html, "<span id=\"result\">(.*?)</span>").Groups[1].Value;
-        }
-
         [Fact]
         public void PostBackLink_FiresPageChangingAndPageChanged_AndACancelKeepsThePage()
         {
@@ -37,12 +32,12 @@ namespace WebUI.WebControls.Tests
             Assert.Contains("<a href=\"javascript:__doPostBack('p','3')\" title=\"3\" class=\"P_nDefault\">3</a>", html);
 
             string third = _site.Post("Pager.aspx", html, "__EVENTTARGET", "p", "__EVENTARGUMENT", "3");
-            Assert.Equal("changing 3 changed 3", Result(third));
+            Assert.Equal("changing 3 changed 3", Site.Result(third));
             Assert.Contains("<span class=\"P_nCurrent\">3</span>", Bar(third, "p"));
 
             // The page's handler cancels page 9.
             string cancelled = _site.Post("Pager.aspx", third, "__EVENTTARGET", "p", "__EVENTARGUMENT", "9");
-            Assert.Equal("changing 9", Result(cancelled));
+            Assert.Equal("changing 9", Site.Result(cancelled));
             Assert.Contains("<span class=\"P_nCurrent\">3</span>", Bar(cancelled, "p"));
         }
 
@@ -58,9 +53,9 @@ namespace WebUI.WebControls.Tests
 
             // Enter in the box posts back with no argument; the typed page comes under p_input.
             string typed = _site.Post("Pager.aspx", html, "__EVENTTARGET", "p", "__EVENTARGUMENT", "", "p_input", "6");
-            Assert.Equal("changing 6 changed 6", Result(typed));
+            Assert.Equal("changing 6 changed 6", Site.Result(typed));
             // The go button is a submit named with the pager's UniqueID.
-            Assert.Equal("changing 4 changed 4", Result(_site.Post("Pager.aspx", html, "p", "go", "p_input", "4")));
+            Assert.Equal("changing 4 changed 4", Site.Result(_site.Post("Pager.aspx", html, "p", "go", "p_input", "4")));
             string chosen = _site.Post("Pager.aspx", html, "__EVENTTARGET", "pimg", "__EVENTARGUMENT", "", "pimg_input", "4");
             Assert.Contains("<option value=\"4\" selected=\"true\">", Bar(chosen, "pimg"));
         }
@@ -85,7 +80,7 @@ namespace WebUI.WebControls.Tests
             Assert.Equal("disabled", Site.Attr(Site.Tag(html, "palways_input"), "disabled"));
             Assert.Equal("", Bar(html, "pnone").Trim());
 
-            string head = DisplayTests.HeadOf(html);
+            string head = Site.Head(html);
             Assert.Equal(1, Site.Count(head, "<link href=\"css/skin.css\" rel=\"stylesheet\" type=\"text/css\" />"));
             Assert.Equal(1, Site.Count(head, "<script type=\"text/javascript\" src=\"js/pager_top.js\" ></script>"));
         }
@@ -104,7 +99,7 @@ namespace WebUI.WebControls.Tests
         public void UrlPaging_LinksKeepTheQuery_AndAFirstRequestFiresPageChanging()
         {
             string html = _site.Get("Url.aspx?a=1&pg=3");
-            Assert.Equal("changing 3", Result(html));
+            Assert.Equal("changing 3", Site.Result(html));
             string bar = Bar(html, "pu");
             Assert.Contains("<span class=\"P_nCurrent\">3</span><a href=\"Url.aspx?a=1&pg=4\" title=\"4\" class=\"P_nDefault\">4</a>", bar);
             Assert.Equal("if(P_InputEnter$(event,'pu_input',3,10)){P_gotoPage(this,'Url.aspx?a=1&pg=');}", Site.Attr(Site.Tag(html, "pu_input"), "onkeydown"));
@@ -118,7 +113,7 @@ namespace WebUI.WebControls.Tests
             string html = _site.Get("Pager.aspx");
             Assert.Equal(Text(Bar(html, "p")), Text(Bar(html, "pc")));
             string fifth = _site.Post("Pager.aspx", html, "__EVENTTARGET", "pc", "__EVENTARGUMENT", "5");
-            Assert.Equal("changing 5 changed 5", Result(fifth));
+            Assert.Equal("changing 5 changed 5", Site.Result(fifth));
             Assert.Contains("<span class=\"P_nCurrent\">5</span>", Bar(fifth, "p"));
             Assert.Contains("<span class=\"P_nCurrent\">5</span>", Bar(fifth, "pc"));
 
@@ -129,9 +124,9 @@ namespace WebUI.WebControls.Tests
         [Fact]
         public void ClonePagerID_BlankOwnOrUnknown_Throws()
         {
-            Assert.Equal("ArgumentNullException ArgumentNullException", Result(_site.Get("Clone.aspx?id=%20")).Trim());
-            Assert.Equal("ArgumentException ArgumentException", Result(_site.Get("Clone.aspx?id=BAD")).Trim());
-            Assert.Equal("ArgumentException ArgumentException", Result(_site.Get("Clone.aspx?id=none")).Trim());
+            Assert.Equal("ArgumentNullException ArgumentNullException", Site.Result(_site.Get("Clone.aspx?id=%20")).Trim());
+            Assert.Equal("ArgumentException ArgumentException", Site.Result(_site.Get("Clone.aspx?id=BAD")).Trim());
+            Assert.Equal("ArgumentException ArgumentException", Site.Result(_site.Get("Clone.aspx?id=none")).Trim());
         }
 
         [Fact]
@@ -144,7 +139,7 @@ namespace WebUI.WebControls.Tests
             Assert.Contains("<a class=\"next\" title=\"4\" href=\"Url.aspx?a=1&pg=4\">下一页</a><a title=\"10\" href=\"Url.aspx?a=1&pg=10\">>|</a>", bar);
             Assert.Equal("var s=document.getElementById('wp_input').value;location.href='Url.aspx?a=1&pg='.replace('pg=','')+'pg='+s;", Site.Attr(Site.Tag(html, "wp_btn"), "onclick"));
             Assert.Contains("location.href='/Url.aspx?a=1&pg=3&ps='+ps;", Site.Attr(Site.Tag(html, "wp_sel"), "onchange"));
-            Assert.Equal(1, Site.Count(DisplayTests.HeadOf(html), "<link href=\"css/pager.css\" rel=\"stylesheet\" type=\"text/css\" />"));
+            Assert.Equal(1, Site.Count(Site.Head(html), "<link href=\"css/pager.css\" rel=\"stylesheet\" type=\"text/css\" />"));
 
             // The last page has no next or last link; "ps" makes it 5 pages of 20.
             Assert.Equal("back 上一页 1 2 3 4 5 共5页到第 页 每页 10 20 30 50 100 条记录", Text(Bar(_site.Get("Url.aspx?pg=5&ps=20"), "wp")));

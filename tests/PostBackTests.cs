@@ -19,8 +19,7 @@ namespace WebUI.WebControls.Tests
 
         private string Result(params string[] fields)
         {
-            string answer = _site.Post("Post.aspx", _site.Get("Post.aspx"), fields);
-            return System.Text.RegularExpressions.Regex.Match(answer, "<span id=\"result\">(.*?)</span>").Groups[1].Value;
+            return Site.Result(_site.Post("Post.aspx", _site.Get("Post.aspx"), fields));
         }
 
         [Fact]

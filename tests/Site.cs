@@ -81,6 +81,18 @@ namespace WebUI.WebControls.Tests
             return Regex.Match(html, "<[^<>]*\\sid=\"" + id + "\"[^<>]*>").Value;
         }
 
+        /// <summary>The head of the html, where the controls add their links.</summary>
+        public static string Head(string html)
+        {
+            return Regex.Match(html, "<head>.*</head>", RegexOptions.Singleline).Value;
+        }
+
+        /// <summary>The text of the page's result label.</summary>
+        public static string Result(string html)
+        {
+            return Regex.Match(html, "<span id=\"result\">(.*?)</span>").Groups[1].Value;
+        }
+
         public static int Count(string html, string text)
         {
             return Regex.Matches(html, Regex.Escape(text)).Count;
