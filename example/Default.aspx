@@ -1,6 +1,6 @@
 <%@ Page Language="C#" %>
 <html>
-<head runat="server"><title>WebUI.WebControls example</title></head>
+<head runat="server"><meta charset="utf-8" /><title>WebUI.WebControls example</title></head>
 <body>
 <wc:Form ID="form1" runat="server">
 <wc:Toolbar ID="tb" runat="server" OnToolbarClick="Toolbar_Click">
