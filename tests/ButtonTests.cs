@@ -28,7 +28,7 @@ namespace WebUI.WebControls.Tests
             Assert.Equal("hidden", Site.Attr(Site.Tag(html, "__EVENTARGUMENT"), "type"));
 
             string answer = _site.Post("Button.aspx", html, "__EVENTTARGET", "btnDel", "__EVENTARGUMENT", "");
-            Assert.Contains("<span id=\"result\">clicked btnDel</span>", answer);
+            Assert.Equal("clicked btnDel", Site.Result(answer));
         }
 
         [Fact]
@@ -44,7 +44,7 @@ namespace WebUI.WebControls.Tests
             Assert.Equal("disabled", Site.Attr(off, "disabled"));
 
             string answer = _site.Post("Button.aspx", html, "btnSave", "Save");
-            Assert.Contains("<span id=\"result\">clicked btnSave</span>", answer);
+            Assert.Equal("clicked btnSave", Site.Result(answer));
         }
     }
 }

@@ -23,7 +23,7 @@ namespace WebUI.WebControls.Tests
             Match click = Regex.Match(Site.Attr(Site.Tag(html, "btnAdd"), "onclick"), "^__doPostBack\\('(.*)','(.*)'\\)$");
             Assert.True(click.Success);
             string answer = _site.Post("Toolbar.aspx", html, "__EVENTTARGET", click.Groups[1].Value, "__EVENTARGUMENT", click.Groups[2].Value);
-            Assert.Contains("<span id=\"result\">clicked btnAdd</span>", answer);
+            Assert.Equal("clicked btnAdd", Site.Result(answer));
         }
 
         [Fact]
