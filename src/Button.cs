@@ -48,10 +48,10 @@ namespace WebUI.WebControls
                 output.AddAttribute("style", Style.Value);
             }
             
-            // Any non-empty OverCss turns on hover swapping. The mouseover class is always
-            // "webbtn_over", and mouseout restores CssClass.
+            // Any non-empty OverCss turns on hover swapping. The mouseover class is OverCss, and
+            // mouseout restores CssClass.
             if (!string.IsNullOrEmpty(OverCss)) {
-                output.AddAttribute("onmouseover", "this.className='webbtn_over'");
+                output.AddAttribute("onmouseover", "this.className='" + OverCss + "'");
                 output.AddAttribute("onmouseout", "this.className='" + CssClass + "'");
             }
 
@@ -63,11 +63,13 @@ namespace WebUI.WebControls
                 Page.ClientScript.GetPostBackEventReference(this, string.Empty);
                 if (OnClientClick.Length > 0)
                 {
-                    // Every occurrence of "return" is stripped. Example: OnClientClick "return
-                    // confirm('Delete?')" on a button with UniqueID "btnDel" renders onclick="if
-                    // (confirm('Delete?'))__doPostBack('btnDel','')".
-                    string script = OnClientClick.Replace("return", "").Trim();
-                    output.AddAttribute("onclick",string.Format("if ({0})__doPostBack('{1}','')", script, UniqueID));
+                    // Every occurrence of "return" and a closing ";" are stripped, and only the last
+                    // statement becomes the guard; those before it run first. Example: OnClientClick
+                    // "return confirm('Delete?');" on a button with UniqueID "btnDel" renders
+                    // onclick="if (confirm('Delete?'))__doPostBack('btnDel','')".
+                    string script = OnClientClick.Replace("return", "").Trim().TrimEnd(';');
+                    int last = script.LastIndexOf(';') + 1;
+                    output.AddAttribute("onclick",string.Format("{2}if ({0})__doPostBack('{1}','')", script.Substring(last).Trim(), UniqueID, script.Substring(0, last)));
                 }
                 else
                 {

@@ -18,8 +18,9 @@ namespace WebUI.WebControls.Tests
             string html = _site.Get("Button.aspx");
             string del = Site.Tag(html, "btnDel");
             Assert.Equal("button", Site.Attr(del, "type"));
-            Assert.Equal("if (confirm('Delete?'))__doPostBack('btnDel','')", Site.Attr(del, "onclick"));
-            Assert.Equal("this.className='webbtn_over'", Site.Attr(del, "onmouseover"));
+            // Only the last statement guards the post back, without its "return" and ";".
+            Assert.Equal("check();if (confirm('Delete?'))__doPostBack('btnDel','')", Site.Attr(del, "onclick"));
+            Assert.Equal("this.className='x'", Site.Attr(del, "onmouseover"));
             Assert.Equal("this.className='webbtn'", Site.Attr(del, "onmouseout"));
             Assert.Equal("__doPostBack('btnPlain','')", Site.Attr(Site.Tag(html, "btnPlain"), "onclick"));
             // Nothing else on the page asks for the post-back script, so the buttons must.

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" %>
 <html><head runat="server"><title>Button</title></head><body>
 <wc:Form ID="form1" runat="server">
-<wc:Button ID="btnDel" runat="server" Text="Del" UseSubmitBehavior="false" OnClientClick="return confirm('Delete?')" OverCss="x" OnClick="Clicked" />
+<wc:Button ID="btnDel" runat="server" Text="Del" UseSubmitBehavior="false" OnClientClick="check(); return confirm('Delete?');" OverCss="x" OnClick="Clicked" />
 <wc:Button ID="btnPlain" runat="server" Text="Plain" UseSubmitBehavior="false" OnClick="Clicked" />
 <wc:Button ID="btnSave" runat="server" Text="Save" OnClientClick="return check()" OnClick="Clicked" />
 <wc:Button ID="btnOff" runat="server" Text="Off" CssClass="big" Enabled="false" />
