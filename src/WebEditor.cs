@@ -69,10 +69,10 @@ namespace WebUI.WebControls
                 sbScript.Append(".edit_flash{background: url(http://static.example/images/flashlogo.gif) no-repeat 50% 45%;border: rgb(193, 194, 194) 1px solid;margin: 4px 1px;}");
                 sbScript.Append("</style>");
                 sbScript.AppendFormat("<script type=\"text/javascript\" src=\"{0}js/nicEdit.js\"></script>",CommonHelper.GetPrePath());
-                sbScript.Append("<script type=\"text/javascript\">function insertImage(img,w,h){");
-                // insertImage is bound to the ClientID of whichever editor registers first, so
-                // with several editors on a page it targets only that one.
-                sbScript.AppendFormat("nic_{0}.nicPanel.findButton(\"image\").selectImage(img,w,h);",ClientID).Append("}</script>");
+                sbScript.Append("<script type=\"text/javascript\">var nic_image = null;function insertImage(img,w,h){");
+                // insertImage targets nic_image, the editor the user last selected, which is the
+                // one whose image button can be clicked.
+                sbScript.Append("nic_image.nicPanel.findButton(\"image\").selectImage(img,w,h);").Append("}</script>");
                 Literal li = new Literal();
                 li.Text = sbScript.ToString();
                 Page.Header.Controls.Add(li);
@@ -114,6 +114,7 @@ namespace WebUI.WebControls
             }
             if (ImageMaxWidth != "") sbScript.AppendFormat("nic_{0}.imageMaxWidth='" + ImageMaxWidth + "';",ClientID);
             sbScript.AppendFormat("nic_{0}.panelInstance('{0}');",ClientID);
+            sbScript.AppendFormat("nic_{0}.addEvent('selected',function(){{nic_image = nic_{0};}});",ClientID);
             sbScript.Append("});");
             sbScript.Append("</script>");
             output.Write(sbScript.ToString());

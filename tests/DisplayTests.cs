@@ -143,7 +143,9 @@ namespace WebUI.WebControls.Tests
                 + "nic_edEdit.imageMaxWidth='600';nic_edEdit.panelInstance('edEdit');", _html);
             Assert.Equal(1, Site.Count(Head, "<style type=\"text/css\">.nicEdit-face{"));
             Assert.Equal(1, Site.Count(Head, "<script type=\"text/javascript\" src=\"js/nicEdit.js\"></script>"));
-            Assert.Contains("function insertImage(img,w,h){nic_edAll.nicPanel.findButton(\"image\").selectImage(img,w,h);}", Head);
+            // insertImage goes to the editor last selected, not to the first on the page.
+            Assert.Contains("function insertImage(img,w,h){nic_image.nicPanel.findButton(\"image\").selectImage(img,w,h);}", Head);
+            Assert.Contains("nic_edReply.addEvent('selected',function(){nic_image = nic_edReply;});", _html);
             Assert.Equal(1, Site.Count(_html, "function insertImage"));
         }
 
