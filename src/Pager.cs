@@ -52,9 +52,8 @@ namespace WebUI.WebControls
         private string _pageUrl = "";
         public string PageUrl
         {
-            set { _pageUrl = value; }
-            // While mirroring another bar, this returns that bar's URL. The setter only changes
-            // the local field.
+            set { if (clonePager != null) clonePager.PageUrl = value; else _pageUrl = value; }
+            // While mirroring another bar, this returns and sets that bar's URL.
             get { if (clonePager != null) return clonePager.PageUrl; else return this._pageUrl; }
         }
 
@@ -201,7 +200,7 @@ namespace WebUI.WebControls
         /// </summary>
         [Browsable(true)]
         [Themeable(true)]
-        [DefaultValue("&lt;&lt;")]
+        [DefaultValue("|&lt;")]
         public string FirstPageText
         {
             set { ViewState["FirstPageText"] = value; }
@@ -212,7 +211,7 @@ namespace WebUI.WebControls
         /// </summary>
         [Browsable(true)]
         [Themeable(true)]
-        [DefaultValue("&lt;")]
+        [DefaultValue("&lt;&lt;")]
         public string PrevPageText
         {
             set { ViewState["PrevPageText"] = value; }
@@ -223,7 +222,7 @@ namespace WebUI.WebControls
         /// </summary>
         [Browsable(true)]
         [Themeable(true)]
-        [DefaultValue("&gt;")]
+        [DefaultValue("&gt;&gt;")]
         public string NextPageText
         {
             set { ViewState["NextPageText"] = value; }
@@ -234,7 +233,7 @@ namespace WebUI.WebControls
         /// </summary>
         [Browsable(true)]
         [Themeable(true)]
-        [DefaultValue("&gt;&gt;")]
+        [DefaultValue("&gt;|")]
         public string LastPageText
         {
             set { ViewState["LastPageText"] = value; }
@@ -817,7 +816,9 @@ namespace WebUI.WebControls
         /// <param name="pageIndex">创建按钮后的当前值</param>
         private void CreateMoreButton(HtmlTextWriter writer, int pageIndex)
         {
-            writer.AddAttribute(HtmlTextWriterAttribute.Href, GetHrefString(pageIndex));
+            // Like a numeric link, a disabled bar leaves out the href.
+            if (Enabled)
+                writer.AddAttribute(HtmlTextWriterAttribute.Href, GetHrefString(pageIndex));
             AddCssClass(writer, moreCss);
             AddToolTip(writer, pageIndex);
             writer.RenderBeginTag(HtmlTextWriterTag.A);

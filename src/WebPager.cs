@@ -37,7 +37,7 @@ namespace WebUI.WebControls
                 }
                 return _pageUrl;
             }
-            set { _pageUrl = value; }
+            set { if (clonePager != null) clonePager.PageUrl = value; else _pageUrl = value; }
         }
 
         #region 公共属性
@@ -584,11 +584,13 @@ namespace WebUI.WebControls
             string _pathname = "";
 
             // PageUrl is built once and then cached through its own setter. Later calls reuse it
-            // even if the query string has changed. When cloning, the setter writes to this
-            // pager's field, but the getter keeps reading the clone source.
+            // even if the query string has changed. When cloning, both the setter and the getter
+            // use the clone source.
             if (PageUrl == "")
             {
-                _pathname = Path.GetFileName(currentUrl);
+                // Only the path part is cut down to its file name; the query is kept as it is.
+                int q = currentUrl.IndexOf('?');
+                _pathname = q == -1 ? Path.GetFileName(currentUrl) : Path.GetFileName(currentUrl.Substring(0, q)) + currentUrl.Substring(q);
 
                 if (queryString != null && queryString != "")
                 {
@@ -708,16 +710,24 @@ namespace WebUI.WebControls
             }
             else
             {
-                // This disable flag is computed but not used below. The next and last links are
-                // always written as links.
+                // Next and last links are disabled the same way on the last page or when the
+                // control is disabled.
                 disable = CurrentPageIndex >= PageCount | !this.Enabled;
                 pageIndex = btnname == "last" ? PageCount : CurrentPageIndex + 1;
                 btnText = (btnname == nextClass ? NextPageText : LastPageText);
-                if (btnname == nextClass)
-                    AddCssClass(writer, nextClass);
-                AddToolTip(writer, pageIndex);
-                writer.AddAttribute(HtmlTextWriterAttribute.Href, GetHrefString(pageIndex));
-                writer.RenderBeginTag(HtmlTextWriterTag.A);
+                if (disable)
+                {
+                    AddCssClass(writer, ndisabled);
+                    writer.RenderBeginTag(HtmlTextWriterTag.Span);
+                }
+                else
+                {
+                    if (btnname == nextClass)
+                        AddCssClass(writer, nextClass);
+                    AddToolTip(writer, pageIndex);
+                    writer.AddAttribute(HtmlTextWriterAttribute.Href, GetHrefString(pageIndex));
+                    writer.RenderBeginTag(HtmlTextWriterTag.A);
+                }
                 writer.Write(btnText);
                 writer.RenderEndTag();
             }
@@ -771,7 +781,7 @@ namespace WebUI.WebControls
             // must already have been built by an earlier link render, which RenderContents does
             // before this button.
             writer.AddAttribute(HtmlTextWriterAttribute.Onclick, string.Format(
-                "var s=document.getElementById('" + this.ClientID + "_input').value;location.href='{0}'.replace('pg=','')+'pg='+s;", HttpUtility.JavaScriptStringEncode(PageUrl)));
+                "var s=document.getElementById('" + this.ClientID + "_input').value;location.href='{0}'.replace('{1}=','')+'{1}='+s;", HttpUtility.JavaScriptStringEncode(PageUrl), HttpUtility.JavaScriptStringEncode(UrlQueryingName)));
             writer.RenderBeginTag(HtmlTextWriterTag.Input);
             writer.RenderEndTag();
         }

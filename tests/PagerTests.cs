@@ -119,6 +119,9 @@ namespace WebUI.WebControls.Tests
 
             string url = _site.Get("Url.aspx?a=1&pg=3");
             Assert.Equal(Bar(url, "wp").Replace("wp_", "wc_"), Bar(url, "wc"));
+            // A clone above its source renders first and builds the source's link address.
+            Assert.Equal(Bar(url, "wp").Replace("wp_", "wa_"), Bar(url, "wa"));
+            Assert.Contains("<a href=\"Url.aspx?a=1&pg=4\" title=\"4\" class=\"P_nDefault\">4</a>", Bar(url, "pa"));
         }
 
         [Fact]
@@ -140,6 +143,9 @@ namespace WebUI.WebControls.Tests
             Assert.Equal("var s=document.getElementById('wp_input').value;location.href='Url.aspx?a=1&pg='.replace('pg=','')+'pg='+s;", Site.Attr(Site.Tag(html, "wp_btn"), "onclick"));
             Assert.Contains("location.href='/Url.aspx?a=1&pg=3&ps='+ps;", Site.Attr(Site.Tag(html, "wp_sel"), "onchange"));
             Assert.Equal(1, Site.Count(Site.Head(html), "<link href=\"css/pager.css\" rel=\"stylesheet\" type=\"text/css\" />"));
+            Assert.Equal("var s=document.getElementById('wn_input').value;location.href='Url.aspx?a=1&pg=3&n='.replace('n=','')+'n='+s;", Site.Attr(Site.Tag(html, "wn_btn"), "onclick"));
+            // A slash in the query is not taken for a folder.
+            Assert.Contains("<a class=\"next\" title=\"4\" href=\"Url.aspx?back=/x&pg=4\">", Bar(_site.Get("Url.aspx?back=/x&pg=3"), "wp"));
 
             // The last page has no next or last link; "ps" makes it 5 pages of 20.
             Assert.Equal("back 上一页 1 2 3 4 5 共5页到第 页 每页 10 20 30 50 100 条记录", Text(Bar(_site.Get("Url.aspx?pg=5&ps=20"), "wp")));
