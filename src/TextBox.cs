@@ -6,6 +6,7 @@
  * add attributes to the rendered input.
  */
 using System;
+using System.Web;
 using System.ComponentModel.Design;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -27,11 +28,11 @@ namespace WebUI.WebControls
 
         /// <summary>
         /// Leading and trailing spaces are removed on every read, so "  " counts as empty both here
-        /// and in the DefaultText check in Render.
+        /// and in the DefaultText check in Render. A posted hint left in place also reads as empty.
         /// </summary>
         public override string Text
         {
-            get { return base.Text.Trim(); }
+            get { string text = base.Text.Trim(); return text == DefaultText ? "" : text; }
             set { base.Text = value; }
         }
         //自动完整
@@ -91,11 +92,11 @@ namespace WebUI.WebControls
                 }
                 this.CssClass = "webtext_default";
                 // The hint is written into the value itself. If the user leaves it in place, it is
-                // posted back, and Text then equals DefaultText on the next request.
-                Text = DefaultText;
+                // posted back, and Text reads it as empty.
+                Attributes.Add("value", DefaultText);
                 Attributes.Add("def", DefaultText);
-                Attributes.Add("onfocus", "txtFocus(this,'" + DefaultText + "');");
-                Attributes.Add("onblur", "txtBlur(this,'" + DefaultText + "');");
+                Attributes.Add("onfocus", "txtFocus(this,'" + HttpUtility.JavaScriptStringEncode(DefaultText) + "');");
+                Attributes.Add("onblur", "txtBlur(this,'" + HttpUtility.JavaScriptStringEncode(DefaultText) + "');");
             }
             else
             {
@@ -107,9 +108,9 @@ namespace WebUI.WebControls
                     Attributes.Add("onblur", "this.className='webtext';");
                 }
             }
-            // The text is appended to whatever style is already there, with no leading separator.
+            // The text is appended to whatever style is already there, after a separator.
             if (HideIme)
-                Style.Value += "ime-mode:disabled";
+                Style.Value += (string.IsNullOrEmpty(Style.Value) ? "" : ";") + "ime-mode:disabled";
             if (!string.IsNullOrEmpty(Style.Value)) {
                 Attributes.Add("style", Style.Value);
             }

@@ -94,9 +94,10 @@ namespace WebUI.WebControls.Tests
         }
 
         [Fact]
-        public void TextBox_TrimsThePostedText()
+        public void TextBox_TrimsThePostedText_AndAnUntouchedHintReadsAsEmpty()
         {
             Assert.EndsWith("|[abc]", Result("txt", "  abc "));
+            Assert.EndsWith("|[]", Result("txt", "hint"));
         }
 
         [Fact]

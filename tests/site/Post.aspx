@@ -11,7 +11,7 @@
   <asp:ListItem Value="b" Text="B" />
 </wc:CheckBoxList>
 <wc:WebEditor ID="ed" runat="server" MaxLength="500" Width="300" Height="120" />
-<wc:TextBox ID="txt" runat="server" />
+<wc:TextBox ID="txt" runat="server" DefaultText="hint" />
 <wc:Label ID="result" runat="server" />
 </wc:Form>
 </body></html>
