@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.ComponentModel;
@@ -63,10 +64,10 @@ namespace WebUI.WebControls
 
             // No name attribute is written, so the value is not posted under this control's ID.
             output.AddAttribute(HtmlTextWriterAttribute.Type, "text");
-            // MinValue, MaxValue and Decimals are written straight into script. A double MaxValue
-            // uses the current culture, so a comma decimal separator would break the call.
+            // MinValue, MaxValue and Decimals are written straight into script, in the invariant
+            // culture so that a fractional MaxValue keeps its decimal point.
             // Example: allowNumber(this,2,0,99999,false);
-            output.AddAttribute("onkeyup", string.Format("allowNumber(this,{0},{1},{2},{3});{4}",
+            output.AddAttribute("onkeyup", string.Format(CultureInfo.InvariantCulture, "allowNumber(this,{0},{1},{2},{3});{4}",
                 this.Decimals,
                 this.MinValue,
                 this.MaxValue,
@@ -74,9 +75,8 @@ namespace WebUI.WebControls
                 , this.OnClientKeyUp == null ? "" : this.OnClientKeyUp));
 
             output.AddAttribute("onfocus", "this.className='webtext_focus';");
-            // The blur handler always resets the class to "webtext", even when a custom Class was
-            // given.
-            output.AddAttribute("onblur", "this.className='webtext';correctNumber(this);" + this.OnClientBlur);
+            // The blur handler restores Class, so a custom Class comes back after focus.
+            output.AddAttribute("onblur", "this.className='" + Class + "';correctNumber(this);" + this.OnClientBlur);
             if (!string.IsNullOrEmpty(Text))
                 output.AddAttribute("value", Text);
             output.RenderBeginTag("input");
@@ -84,7 +84,7 @@ namespace WebUI.WebControls
             base.Render(output);
             if (ShowUpDown)
             {
-                output.Write("</td><td valign=\"middle\" style=\"padding:0px 5px;\"><a href=\"javascript:void(0)\" class=\"num_updown\"  onclick=\"upNumber(this," + this.MaxValue.ToString() + ")\">+</a></td></tr></table></span>");
+                output.Write("</td><td valign=\"middle\" style=\"padding:0px 5px;\"><a href=\"javascript:void(0)\" class=\"num_updown\"  onclick=\"upNumber(this," + this.MaxValue.ToString(CultureInfo.InvariantCulture) + ")\">+</a></td></tr></table></span>");
             }
         }
     }

@@ -6,6 +6,7 @@
  * input is always disabled through the style attribute.
  */
 using System;
+using System.Globalization;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.ComponentModel;
@@ -103,8 +104,9 @@ namespace WebUI.WebControls
 
             // Added directly to the writer before base.Render, so it lands on the input tag.
             // Example: Decimals 2, MinValue 0, MaxValue 100 and AllowMinus false give
-            // onkeyup="allowNumber(this,2,0,100,false);" followed by OnClientKeyUp.
-            output.AddAttribute("onkeyup", string.Format("allowNumber(this,{0},{1},{2},{3});{4}",Decimals,MinValue,MaxValue,AllowMinus.ToString().ToLower(),OnClientKeyUp??""));
+            // onkeyup="allowNumber(this,2,0,100,false);" followed by OnClientKeyUp. The bounds are
+            // written in the invariant culture, so a fraction keeps its decimal point.
+            output.AddAttribute("onkeyup", string.Format(CultureInfo.InvariantCulture, "allowNumber(this,{0},{1},{2},{3});{4}",Decimals,MinValue,MaxValue,AllowMinus.ToString().ToLower(),OnClientKeyUp??""));
 
             // With a custom CssClass, neither correctNumber nor OnClientBlur is attached on blur.
             if (CssClass == "webtext")
@@ -121,7 +123,7 @@ namespace WebUI.WebControls
             {
                 // The up arrow gets MaxValue and the down arrow gets MinValue. With the defaults,
                 // these are upNumber(this,-1) and downNumber(this,0).
-                output.Write("</td><td><div class=\"num_updown\" onselectstart=\"return false;\" onclick=\"upNumber(this," + MaxValue.ToString() + ")\" style=\"cursor:pointer\">▲</div><div class=\"num_updown\" onselectstart=\"return false;\"  onclick=\"downNumber(this," + MinValue.ToString() + ")\" style=\"cursor:pointer\">▼</div></td></tr></table></span>");
+                output.Write("</td><td><div class=\"num_updown\" onselectstart=\"return false;\" onclick=\"upNumber(this," + MaxValue.ToString(CultureInfo.InvariantCulture) + ")\" style=\"cursor:pointer\">▲</div><div class=\"num_updown\" onselectstart=\"return false;\"  onclick=\"downNumber(this," + MinValue.ToString(CultureInfo.InvariantCulture) + ")\" style=\"cursor:pointer\">▼</div></td></tr></table></span>");
             }
         }
     }
