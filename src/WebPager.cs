@@ -686,27 +686,12 @@ namespace WebUI.WebControls
         {
             string btnText; bool disable; int pageIndex;
             // First and previous links share the disabled rule: they are disabled on page 1 or
-            // when the control is disabled. In that case a span is written instead of a link.
+            // when the control is disabled.
             if (btnname == prevClass || btnname == "first")
             {
                 disable = CurrentPageIndex <= 1 | !this.Enabled;
                 pageIndex = (btnname == "first" ? 1 : CurrentPageIndex - 1);
                 btnText = (btnname == prevClass ? PrevPageText : FirstPageText);
-                if (disable)
-                {
-                    AddCssClass(writer, ndisabled);
-                    writer.RenderBeginTag(HtmlTextWriterTag.Span);
-                }
-                else
-                {
-                    if (btnname == prevClass)
-                        AddCssClass(writer, prevClass);
-                    AddToolTip(writer, pageIndex);
-                    writer.AddAttribute(HtmlTextWriterAttribute.Href, GetHrefString(pageIndex));
-                    writer.RenderBeginTag(HtmlTextWriterTag.A);
-                }
-                writer.Write(btnText);
-                writer.RenderEndTag();
             }
             else
             {
@@ -715,22 +700,23 @@ namespace WebUI.WebControls
                 disable = CurrentPageIndex >= PageCount | !this.Enabled;
                 pageIndex = btnname == "last" ? PageCount : CurrentPageIndex + 1;
                 btnText = (btnname == nextClass ? NextPageText : LastPageText);
-                if (disable)
-                {
-                    AddCssClass(writer, ndisabled);
-                    writer.RenderBeginTag(HtmlTextWriterTag.Span);
-                }
-                else
-                {
-                    if (btnname == nextClass)
-                        AddCssClass(writer, nextClass);
-                    AddToolTip(writer, pageIndex);
-                    writer.AddAttribute(HtmlTextWriterAttribute.Href, GetHrefString(pageIndex));
-                    writer.RenderBeginTag(HtmlTextWriterTag.A);
-                }
-                writer.Write(btnText);
-                writer.RenderEndTag();
             }
+            // A disabled button is written as a span instead of a link.
+            if (disable)
+            {
+                AddCssClass(writer, ndisabled);
+                writer.RenderBeginTag(HtmlTextWriterTag.Span);
+            }
+            else
+            {
+                if (btnname == prevClass || btnname == nextClass)
+                    AddCssClass(writer, btnname);
+                AddToolTip(writer, pageIndex);
+                writer.AddAttribute(HtmlTextWriterAttribute.Href, GetHrefString(pageIndex));
+                writer.RenderBeginTag(HtmlTextWriterTag.A);
+            }
+            writer.Write(btnText);
+            writer.RenderEndTag();
         }
         /// <summary>
         /// 创建返回按钮
