@@ -555,10 +555,8 @@ namespace WebUI.WebControls
             {
                 if (queryString != null && queryString != "")
                 {
-                    int longth = queryString.Split('&').Length;
-                    string[] qs = new string[longth];
-                    qs = queryString.Split('&');
-                    for (int i = 0; i < longth; i++)
+                    string[] qs = queryString.Split('&');
+                    for (int i = 0; i < qs.Length; i++)
                     {
                         // Any existing copy of the paging parameter is dropped so it is not
                         // repeated. For example, for list.aspx with query "a=1&pg=3", the result
@@ -585,10 +583,8 @@ namespace WebUI.WebControls
         {
             if (UrlPaging)
             {
-                int pi = pageIndex;
-                string pp = "pi";
                 //直接跳转
-                return BuildUrlString(pi == -1 ? "\"+" + pp + "+\"" : pi.ToString());
+                return BuildUrlString(pageIndex == -1 ? "\"+pi+\"" : pageIndex.ToString());
             }
             else if (!ShowScript)
             {
@@ -975,7 +971,7 @@ namespace WebUI.WebControls
 
                 if (string.IsNullOrEmpty(currentQuery)) return "";
                 string[] currentArray = currentQuery.Split(new char[] { '&' });
-                IList<string> Arry = new List<string>();
+                IList<string> queryParts = new List<string>();
                 for (int i = 0; i < currentArray.Length; i++)
                 {
                     if (currentArray[i] == "") { }
@@ -998,9 +994,9 @@ namespace WebUI.WebControls
                 for (int i = 0; i < currentArray.Length; i++)
                 {
                     if (currentArray[i] != "")
-                        Arry.Add(currentArray[i]);
+                        queryParts.Add(currentArray[i]);
                 }
-                return String.Join("&", Arry.ToArray());
+                return String.Join("&", queryParts.ToArray());
             }
         }
 
@@ -1114,27 +1110,27 @@ namespace WebUI.WebControls
             if (PageCount <= 1 && !Always) return;
 
             //默认创建相应数量按钮
-            int t = (CurrentPageIndex - 1) / NumericButtonCount * NumericButtonCount;
-            int t1;
+            int beginPageIndex = (CurrentPageIndex - 1) / NumericButtonCount * NumericButtonCount;
+            int endPageIndex;
             //对按数量创建按钮的类型进行处理
             if (PageCount > NumericButtonCount)
             {
                 // With PitchCenter the window slides so the current page sits near the middle. For
-                // example, with 10 buttons and page 15: t2 = 15 - 5 = 10, so pages 11 to 20 are
-                // shown.
-                int t2 = (CurrentPageIndex - (int)Math.Ceiling(NumericButtonCount / 2.0));
-                if (PitchCenter && (t2 > 0))
+                // example, with 10 buttons and page 15: centredBeginIndex = 15 - 5 = 10, so pages
+                // 11 to 20 are shown.
+                int centredBeginIndex = (CurrentPageIndex - (int)Math.Ceiling(NumericButtonCount / 2.0));
+                if (PitchCenter && (centredBeginIndex > 0))
                 {
-                    t = t2;
+                    beginPageIndex = centredBeginIndex;
                     // The window is held against the end so it always shows a full
-                    // NumericButtonCount. For example, with page 17 of 20: t2 = 12, which is
-                    // capped to 10, so pages 11 to 20 are shown.
-                    if (t > (PageCount - NumericButtonCount))
-                        t = PageCount - NumericButtonCount;
+                    // NumericButtonCount. For example, with page 17 of 20: centredBeginIndex = 12,
+                    // which is capped to 10, so pages 11 to 20 are shown.
+                    if (beginPageIndex > (PageCount - NumericButtonCount))
+                        beginPageIndex = PageCount - NumericButtonCount;
                 }
             }
             // This is the last numeric button, which never goes past PageCount.
-            t1 = ((t + NumericButtonCount) > PageCount) ? PageCount : (t + NumericButtonCount);
+            endPageIndex = ((beginPageIndex + NumericButtonCount) > PageCount) ? PageCount : (beginPageIndex + NumericButtonCount);
             if (ShowInfo == ShowInfo.Left) AddShowInfo(writer);
             // The first and last buttons only appear when there are at least as many pages as
             // numeric buttons.
@@ -1142,15 +1138,16 @@ namespace WebUI.WebControls
             CreateNavigationButton(writer, "prev");
             if (ShowType != ShowType.Navigation)
             {
-                // The leading "..." link goes to page t, the page just before the window.
-                if (t > 0) CreateMoreButton(writer, t);
-                for (int i = t + 1; i <= t1; i++)
+                // The leading "..." link goes to page beginPageIndex, the page just before the
+                // window.
+                if (beginPageIndex > 0) CreateMoreButton(writer, beginPageIndex);
+                for (int i = beginPageIndex + 1; i <= endPageIndex; i++)
                 {
                     CreateNumericButton(writer, i);
                 }
                 // The trailing "..." link goes to the page just after the window, and only when
                 // pages exist beyond it.
-                if ((PageCount > NumericButtonCount) && (t1 < PageCount)) CreateMoreButton(writer, (t1 + 1));
+                if ((PageCount > NumericButtonCount) && (endPageIndex < PageCount)) CreateMoreButton(writer, (endPageIndex + 1));
             }
             if (ShowCenterInfo) AddCenterInfo(writer);
             CreateNavigationButton(writer, "next");
