@@ -286,29 +286,29 @@ namespace WebUI.WebControls
                 {
                     return clonePager.CurrentPageIndex;
                 }
-                object i = ViewState["CurrentPageIndex"];
-                int _currentPageIndex = (i == null ? 1 : (int)i);
+                object state = ViewState["CurrentPageIndex"];
+                int index = (state == null ? 1 : (int)state);
                 // The stored index is clamped to the current PageCount on every read. If
                 // RecordCount or PageSize changes after the index was stored, the value returned
                 // can differ from what was set.
-                if (_currentPageIndex > PageCount && PageCount > 0)
+                if (index > PageCount && PageCount > 0)
                     return PageCount;
-                else if (_currentPageIndex < 1)
+                else if (index < 1)
                     return 1;
                 else
-                    return _currentPageIndex;
+                    return index;
             }
             set
             {
 
                 // The clamp here uses PageCount at the time of assignment. When OnLoad sets this
                 // before RecordCount is assigned, PageCount is 1, so the stored value becomes 1.
-                int temp = value;
-                if (temp < 1)
-                    temp = 1;
-                else if (temp > PageCount)
-                    temp = PageCount;
-                ViewState["CurrentPageIndex"] = temp;
+                int newIndex = value;
+                if (newIndex < 1)
+                    newIndex = 1;
+                else if (newIndex > PageCount)
+                    newIndex = PageCount;
+                ViewState["CurrentPageIndex"] = newIndex;
 
             }
         }
@@ -559,7 +559,6 @@ namespace WebUI.WebControls
         private string inputPageIndex;
         private string currentUrl;
         private string queryString;
-        private const bool urlPaging = true;
         #endregion
 
         #region CssClasss
@@ -596,10 +595,8 @@ namespace WebUI.WebControls
                 {
                     // Every existing parameter except the paging one is carried over with a
                     // trailing "&". The paging parameter is left out so it is not duplicated.
-                    int count = queryString.Split('&').Length;
-                    string[] _querystrings = new string[count];
-                    _querystrings = queryString.Split('&');
-                    for (int i = 0; i < count; i++)
+                    string[] _querystrings = queryString.Split('&');
+                    for (int i = 0; i < _querystrings.Length; i++)
                     {
                         //url中是否设置了pageIndex参数
                         if (_querystrings[i].Split('=')[0] != UrlQueryingName)
@@ -634,10 +631,8 @@ namespace WebUI.WebControls
 
         private string GetHrefString(int pageIndex)
         {
-            int i = pageIndex;
-            string test = "pi";
             //用与scripts函数
-            return BuildUrlString(i == -1 ? "\"+" + test + "+\"" : i.ToString());
+            return BuildUrlString(pageIndex == -1 ? "\"+pi+\"" : pageIndex.ToString());
         }
 
         private void AddToolTip(HtmlTextWriter writer, int index)
@@ -783,19 +778,19 @@ namespace WebUI.WebControls
             // otherwise. The chosen size then takes effect through the PageSize query override.
             writer.AddAttribute(HtmlTextWriterAttribute.Onchange, string.Format("var ps=document.getElementById('" + this.ClientID + "_sel').value;var reg = new RegExp('ps=\\\\d+');if(reg.test('{0}'))location.href='{0}'.replace(reg,'ps='+ps); else location.href='{0}&ps='+ps;", HttpUtility.JavaScriptStringEncode(GetCurrentUrlString())));
             writer.RenderBeginTag(HtmlTextWriterTag.Select);
-            int[] ts = new int[] { 10, 20, 30, 50, 100 };
+            int[] sizes = new int[] { 10, 20, 30, 50, 100 };
             bool selected = false;
-            for (int i = 0; i < ts.Length; i++)
+            for (int i = 0; i < sizes.Length; i++)
             {
-                int temp = ts[i];
-                if (PageSize == temp)
+                int size = sizes[i];
+                if (PageSize == size)
                 {
                     selected = true;
-                    writer.Write(string.Format("<option value=\"{0}\" selected=\"true\">{0}</option>", temp));
+                    writer.Write(string.Format("<option value=\"{0}\" selected=\"true\">{0}</option>", size));
                 }
                 else
                 {
-                    writer.Write("<option value=\"{0}\">{0}</option>", temp);
+                    writer.Write("<option value=\"{0}\">{0}</option>", size);
                 }
             }
             // A page size outside the fixed list is added as an extra selected option, so the
@@ -854,7 +849,6 @@ namespace WebUI.WebControls
 
         protected override void OnLoad(EventArgs e)
         {
-            bool isUrlPaging = urlPaging;
             //当前url
             if (!string.IsNullOrEmpty(this.Page.Request.RawUrl))
             {
@@ -872,11 +866,11 @@ namespace WebUI.WebControls
             if (this.Page.IsPostBack == false && clonePager == null)
             {
                 //从url中获取CurrentIndex
-                int si;
-                int.TryParse(this.Page.Request.QueryString[UrlQueryingName], out si);
+                int pageIndex;
+                int.TryParse(this.Page.Request.QueryString[UrlQueryingName], out pageIndex);
                 // A missing, unparsable or non-positive value falls back to page 1.
-                if (!(si > 0)) { si = 1; }
-                CurrentPageIndex = si;
+                if (!(pageIndex > 0)) { pageIndex = 1; }
+                CurrentPageIndex = pageIndex;
             }
 
             base.OnLoad(e);
@@ -903,7 +897,7 @@ namespace WebUI.WebControls
             // itself is still written by the base class.
             if (PageCount <= 1 && this.Always == false) return;
             //计算导航条起始页码
-            int beginPageIndex = (int)((CurrentPageIndex - 1) / NumericButtonCount) * NumericButtonCount;
+            int beginPageIndex = (CurrentPageIndex - 1) / NumericButtonCount * NumericButtonCount;
             int endPageIndex;
             if (PageCount > NumericButtonCount)
             {
