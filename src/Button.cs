@@ -38,7 +38,7 @@ namespace WebUI.WebControls
             output.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
 
             // The default class is stored on the control, so later reads of CssClass also see
-            // "webtext".
+            // "webbtn".
             if (CssClass.Length < 1)
                 CssClass = "webbtn";
 
